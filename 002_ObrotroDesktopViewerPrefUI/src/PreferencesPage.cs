@@ -1,0 +1,109 @@
+using Obrotro.Diagnostics.Tracing;
+
+using System;
+using System.Windows.Forms;
+using Microsoft.Win32;
+
+namespace Obrotro.DesktopViewer.PrefUI
+{
+    internal partial class PreferencesPage : UserControl
+    {
+        /// <summary>
+        /// Any UI change (which need to be saved) should raise the SettingsChanged event
+        /// </summary>
+        public event EventHandler SettingsChanged;
+
+        /// <summary>
+        /// Some controls must save the CustomScale value for the calculations on page load
+        /// DO NOT rely on this to perform scaling calculations! There could be multiple scale changes
+        /// while these preference pages are loaded. Instead, < source > ScreenDiaplaySetting.CustomScale </ source >
+        /// property immediately after we return from this control!
+        /// </summary>
+        public float InitialCustomScale = 1.0f;
+
+        /// <summary>
+        /// Some controls must save the current CustomScale value for the calculations
+        /// after the user changes it.
+        /// </summary>
+        public float CustomScale = 1.0f;
+
+        public PreferencesPage()
+        {
+            using (TraceModule<MyTraceModuleInstaller>.TraceEntryExit())
+            {
+                InitializeComponent();
+            }
+        }
+
+        /// <summary>
+        /// Load, save, cancel and scale are hooks for derived pages; the base versions do nothing.
+        /// </summary>
+        internal virtual void LoadSettings()
+        {
+        }
+
+        internal virtual void SaveSettings()
+        {
+        }
+
+        internal virtual void CancelSettings()
+        {
+        }
+
+        /// <summary>
+        /// With no subscribers this does nothing.
+        /// </summary>
+        public void OnSettingsChanged(EventArgs e)
+        {
+            using (TraceModule<MyTraceModuleInstaller>.TraceEntryExit())
+            {
+                SettingsChanged?.Invoke(this, e);
+            }
+        }
+
+        /// <summary>
+        /// Defaults to true. Only a default value that reads "false" in any letter case turns it
+        /// off; "FALSE" gives false, while "0" or "no" give true.
+        /// </summary>
+        protected bool InstantiatedSecurityPolicyEditable()
+        {
+            using (TraceModule<MyTraceModuleInstaller>.TraceEntryExit())
+            {
+                //Default value of InstantiatedSecurityPolicyEditable is true
+                //Since InstantiatedSecurityPolicyEditable is a local machine setting, we want the next key if the first key doesn't exist
+                bool value = true;
+                RegistryKey rootKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Obrotro\ICA Client\Client Selective Trust\oidPredefinedSecurityPolicySettings\InstantiatedSecurityPolicyEditable");
+                if (rootKey == null)
+                {
+                    // The machine-wide key may sit in the 32-bit registry view, so that path is
+                    // tried when the native one is absent.
+                    rootKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Wow6432Node\Obrotro\ICA Client\Client Selective Trust\oidPredefinedSecurityPolicySettings\InstantiatedSecurityPolicyEditable");
+                }
+
+                if (rootKey == null)
+                {
+                    TraceModule<MyTraceModuleInstaller>.TraceInformation("PreferencesPage::instantiatedSecurityPolicyEditable : InstantiatedSecurityPolicyEditable not defined");
+                }
+                else
+                {
+                    try
+                    {
+                        // A key without a default value returns null here, and ToString throws.
+                        // The catch then keeps the default of true.
+                        value = !rootKey.GetValue(null).ToString().ToLowerInvariant().Equals("false");
+                    }
+                    catch (Exception)
+                    {
+                        TraceModule<MyTraceModuleInstaller>.TraceInformation("PreferencesPage::instantiatedSecurityPolicyEditable : default value for " +
+                        "InstantiatedSecurityPolicyEditable not defined");
+                    }
+                }
+                return value;
+            }
+        }
+
+        internal virtual void PerformCustomScale()
+        {
+        }
+    }
+}

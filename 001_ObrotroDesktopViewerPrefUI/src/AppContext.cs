@@ -12,6 +12,8 @@ using System.Xml.Serialization;
 using Obrotro.DesktopViewer.PrefUI.Native;
 using Obrotro.Diagnostics.Tracing;
 using Obrotro.RedirectionManager;
+using Obrotro.RedirectionManager.COM;
+using WindowWrapper = Obrotro.DesktopViewer.PrefUI.Win32WindowHandle;
 
 
 namespace Obrotro.DesktopViewer.PrefUI
@@ -170,6 +172,9 @@ namespace Obrotro.DesktopViewer.PrefUI
 
             TraceModule<MyTraceModuleInstaller>.TraceInformation("Adding Input manager.");
             _controller.AddManager(_parameters.SessionId, ManagerCategory.InputManager);
+
+            TraceModule<MyTraceModuleInstaller>.TraceInformation("Adding Artificial Monitor Layout manager.");
+            _controller.AddManager(_parameters.SessionId, ManagerCategory.ArtificialMonitorLayoutManager);
 
             TraceModule<MyTraceModuleInstaller>.TraceInformation("Adding Local IME manager.");
             _controller.AddManager(_parameters.SessionId, ManagerCategory.LocalIMEManager);

@@ -3,7 +3,7 @@ using Obrotro.RedirectionManager.COM;
 
 namespace Obrotro.DesktopViewer.PrefUI
 {
-    public partial class FlashPage : PreferencesPage
+    internal partial class FlashPage : PreferencesPage
     {
         private IFlashManager flashManager;
         private IFlashSettings flashSettings;

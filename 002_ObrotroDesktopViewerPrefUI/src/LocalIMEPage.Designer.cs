@@ -5,6 +5,7 @@ using Obrotro.RedirectionManager;
 
 using Obrotro.Diagnostics;
 using Obrotro.Diagnostics.Tracing;
+using MyTraceModule = Obrotro.DesktopViewer.PrefUI.Log;
 
 using System.Resources;
 

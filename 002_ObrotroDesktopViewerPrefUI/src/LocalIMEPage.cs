@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using Obrotro.RedirectionManager;
 using Obrotro.Diagnostics;
 using Obrotro.Diagnostics.Tracing;
+using MyTraceModule = Obrotro.DesktopViewer.PrefUI.Log;
 
 namespace Obrotro.DesktopViewer.PrefUI
 {

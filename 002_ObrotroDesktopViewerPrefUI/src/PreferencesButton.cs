@@ -9,7 +9,7 @@ namespace Obrotro.DesktopViewer.PrefUI
     /// This button is associated with a PrefsPage and 
     /// selects that page when clicked.
     /// </summary>
-    public class PreferencesButton : UserControl
+    internal class PreferencesButton : UserControl
     {
         private bool selected = false;
         private PreferencesDialog preferencesDialog;

@@ -1,6 +1,7 @@
 using Obrotro.Diagnostics.Tracing;
 
 using System;
+using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.Win32;
 
@@ -27,6 +28,13 @@ namespace Obrotro.DesktopViewer.PrefUI
         /// </summary>
         public float CustomScale = 1.0f;
 
+        /// <summary>
+        /// Colours the page designers read: window text, body text and the lighter heading text.
+        /// </summary>
+        public static readonly Color WindowForeColor = SystemColors.WindowText;
+        public static readonly Color TextForeColor = Color.FromArgb(51, 51, 51);
+        public static readonly Color TextForeColor_101 = Color.FromArgb(101, 101, 101);
+
         public PreferencesPage()
         {
             using (TraceModule<MyTraceModuleInstaller>.TraceEntryExit())
@@ -47,6 +55,13 @@ namespace Obrotro.DesktopViewer.PrefUI
         }
 
         internal virtual void CancelSettings()
+        {
+        }
+
+        /// <summary>
+        /// Called by the dialog when the page is shown (true) or hidden (false).
+        /// </summary>
+        internal virtual void OnActivate(bool pageIsSelected)
         {
         }
 

@@ -18,7 +18,9 @@ namespace Obrotro.RedirectionManager.COM
         /// Get is value zero, Set is one; COM clients pass these integers, so keep the order.
         /// </summary>
         Get,
-        Set
+        Set,
+        Load = Get,
+        Save = Set
     }   
 
     // Display Settings exposed data structure 
@@ -44,6 +46,48 @@ namespace Obrotro.RedirectionManager.COM
     {
         void Initialize(int sessionID, IUsbManager usbManager, IntPtr ptrAppReceiverInstance);
         bool ShowInsertNotification();
+    }
+
+    [ComVisible(true), Guid("3B1F6C52-8E0A-4C57-9D0B-6A2E41F7C9D3")]
+    public enum DisplayMode
+    {
+    }
+
+    [ComVisible(true), Guid("C4E2A9B7-51D3-4F08-8B6E-2D7F93A0E145"), InterfaceType(ComInterfaceType.InterfaceIsDual)]
+    public interface IUsbManager
+    {
+        bool IsActive();
+    }
+
+    [ComVisible(true), Guid("8F3D2B61-07A4-4E9C-B25F-C1E6D84A7F20")]
+    public enum FlashFeatureState
+    {
+        Off,
+        On,
+        Prompt
+    }
+
+    [ComVisible(true), Guid("5A7C1E94-D2B3-4F6A-9E08-B4C3F17D2A56")]
+    public struct FlashSettingsData
+    {
+        public FlashFeatureState FeatureState;
+        public bool FeatureStateReadOnly;
+        public string DownloadURL;
+        public string LearnMoreURL;
+    }
+
+    [ComVisible(true), Guid("E19B4D7C-6A2F-4C83-A5D1-37F0B8E2C64A"), InterfaceType(ComInterfaceType.InterfaceIsDual)]
+    public interface IFlashSettings
+    {
+        FlashSettingsData Get();
+        void Set(FlashSettingsData data);
+    }
+
+    [ComVisible(true), Guid("72D5F0A3-B84E-4D19-8C6B-E0A95C3D1F87"), InterfaceType(ComInterfaceType.InterfaceIsDual)]
+    public interface IFlashManager
+    {
+        IFlashSettings RetrieveSettings();
+        void StoreSettings(IFlashSettings settings);
     }
 
 

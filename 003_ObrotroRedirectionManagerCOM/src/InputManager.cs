@@ -1,0 +1,9 @@
+namespace Obrotro.RedirectionManager
+{
+    public class InputManager : RedirectionManagerBase
+    {
+        public InputManager(uint sessionId) : base(sessionId)
+        {
+        }
+    }
+}

@@ -329,9 +329,12 @@ namespace Obrotro.DesktopViewer.PrefUI
                 ArtificialMonitor(brLayoutRect, splittedArtificialMonitor.DPI));
 
             // The upper/left half keeps the split area's location. If the split area was primary,
-            // primary moves to that half, which is appended second from last.
+            // primary moves to that half, which is appended second from last; otherwise primary
+            // follows its area, whose index the removal may have shifted.
             if (splittedArtificialMonitor.LayoutRect.Location == primaryMon.LayoutRect.Location)
                 primaryMonitor = artificialMonitors.Count - 2;
+            else
+                primaryMonitor = artificialMonitors.IndexOf(primaryMon);
         }
 
         private bool ChangePrimaryMonitor()

@@ -85,7 +85,7 @@ namespace Obrotro.DesktopViewer.PrefUI
                 Shown += (sender, e) => controller.SetModalMode(sessionId, true);
                 try
                 {
-                    ShowDialog();
+                    ShowDialog(owner == IntPtr.Zero ? null : new Win32WindowHandle(owner));
                 }
                 finally
                 {

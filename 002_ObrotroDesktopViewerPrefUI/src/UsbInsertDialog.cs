@@ -58,10 +58,15 @@ namespace Obrotro.DesktopViewer.PrefUI
                 deviceList.ValueMember = "Id";
                 deviceList.Items.Clear();
 
-                foreach (var item in DeviceList)
+                // Devices that arrive while the dialog is open are listed too.
+                DeviceList.CollectionChanged += (sender, e) =>
                 {
-                    deviceList.Items.Add(item, item.IsChecked);
-                }
+                    if (IsHandleCreated)
+                    {
+                        BeginInvoke(new MethodInvoker(AddNewDevices));
+                    }
+                };
+                AddNewDevices();
 
                 // Fewer than four devices hides "select all" and shrinks the dialog by its height.
                 // Each call shrinks it again.
@@ -226,9 +231,26 @@ namespace Obrotro.DesktopViewer.PrefUI
             }
         }
 
+        /// <summary>
+        /// Lists, in order, the devices of DeviceList that the list does not show yet. An item
+        /// the reader is still adding is left for the next call.
+        /// </summary>
+        private void AddNewDevices()
+        {
+            for (int i = deviceList.Items.Count; i < DeviceList.Count && DeviceList[i] != null; i++)
+            {
+                // The tick is set apart from the add: Mono does not paint a tick added with an
+                // item once the list is shown.
+                int index = deviceList.Items.Add(DeviceList[i]);
+                deviceList.SetItemChecked(index, DeviceList[i].IsChecked);
+            }
+        }
+
         protected override void OnShown(EventArgs e)
         {
             base.OnShown(e);
+            // Catches the devices that arrived before the handle existed.
+            AddNewDevices();
             // An IntPtr of -1 is HWND_TOPMOST. It keeps the dialog above other windows without
             // taking focus, moving it or resizing it.
             NativeMethods.SetWindowPos(this.Handle, new IntPtr(-1), 0, 0, 0, 0, SetWindowPosFlags.NoActivate | SetWindowPosFlags.NoMove | SetWindowPosFlags.NoSize);

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.IO.Pipes;
 using System.Threading;
@@ -103,7 +102,7 @@ namespace Obrotro.RedirectionManager
                     return;
                 }
 
-                string pipeName = string.Format("PrefUI_{0}_{1}_{2}", ChannelName, SessionId, Process.GetCurrentProcess().Id);
+                string pipeName = string.Format("PrefUI_{0}_{1}_{2:N}", ChannelName, SessionId, Guid.NewGuid());
                 if (!createComms(SessionId, ChannelName, pipeName))
                 {
                     LogHelper.TraceMessage("UsbManager::OpenChannel : the USB channel pipe was not created");

@@ -5,7 +5,7 @@ set -euo pipefail
 cd "$(dirname "$0")"
 
 missing=""
-for need in mono:mono-complete xvfb-run:xvfb xauth:xauth openssl:openssl gcc:gcc; do
+for need in mono:mono-complete cert-sync:ca-certificates-mono xvfb-run:xvfb xauth:xauth openssl:openssl gcc:gcc; do
     command -v "${need%%:*}" >/dev/null || missing="$missing ${need#*:}"
 done
 if [ -n "$missing" ]; then

@@ -3,7 +3,8 @@ using System;
 namespace Obrotro.Diagnostics.Tracing
 {
     /// <summary>
-    /// Names a trace module and its identifiers; placed on the module's installer class.
+    /// Names a trace module; placed on the module's installer class with the module's and its
+    /// provider's identifiers.
     /// </summary>
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = false, Inherited = false)]
     public sealed class TraceModuleAttribute : Attribute
@@ -11,14 +12,8 @@ namespace Obrotro.Diagnostics.Tracing
         public TraceModuleAttribute(string name, string moduleId, string providerId)
         {
             Name = name;
-            ModuleId = new Guid(moduleId);
-            ProviderId = new Guid(providerId);
         }
 
         public string Name { get; }
-
-        public Guid ModuleId { get; }
-
-        public Guid ProviderId { get; }
     }
 }

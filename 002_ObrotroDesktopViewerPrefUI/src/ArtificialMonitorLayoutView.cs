@@ -70,7 +70,7 @@ namespace Obrotro.DesktopViewer.PrefUI
 
             var graphics = e.Graphics;
             drawLayout(graphics);
-            graphics.Dispose();
+            base.OnPaint(e);
 
             CdfLogger.TraceEntryExitLog("ArtificialMonitorLayoutView::OnPaint : Exit");
         }
@@ -145,12 +145,12 @@ namespace Obrotro.DesktopViewer.PrefUI
             g.DrawLine(pen, denormalize(pt), denormalize(linePt));
             g.DrawLine(pen, denormalize(link2), denormalize(p2));
 
-            StringFormat format = new StringFormat();
+            using StringFormat format = new StringFormat();
             format.Alignment = StringAlignment.Center;
             format.LineAlignment = StringAlignment.Center;
-            var fontFamily = new FontFamily("Consolas");
-            Font font = new Font(fontFamily, 8);
-            Brush brush = new SolidBrush(Color.Black);
+            using var fontFamily = new FontFamily("Consolas");
+            using Font font = new Font(fontFamily, 8);
+            using Brush brush = new SolidBrush(Color.Black);
 
             // A Fraction of 0.5 is shown as "50%".
             g.DrawString(string.Format("{0}%", 100 * splitLine.Key.Fraction), font, brush, denormalize(labelRect), format);

@@ -70,7 +70,7 @@ namespace Obrotro.DesktopViewer.PrefUI
 
                 textFlags |= TextFormatFlags.WordBreak;
 
-                int textOffset = (int)(_CheckBorderSize * _CustomScale + _PaddingBetweenCheckAndText);
+                int textOffset = (int)((_CheckBorderSize + _PaddingBetweenCheckAndText) * _CustomScale);
                 // A height of 0 lets MeasureText grow the height to fit the wrapped lines, with
                 // width as the only limit.
                 Size constraints = new Size(Width - textOffset, 0);
@@ -93,11 +93,10 @@ namespace Obrotro.DesktopViewer.PrefUI
             // The scale is read again from the window DPI, which replaces any value set through
             // PerformCustomScale.
             _CustomScale = (float)NativeMethods.GetDpiForWindow(this.Handle) / 96;
-            // The padding is scaled together with the box here, while OnPaint adds it unscaled; at
-            // scale 1.5 this gives a width of (12 + 6) * 1.5 = 27, but OnPaint offsets the text by
-            // 18 + 6 = 24.
+            // The padding is scaled together with the box, as OnPaint offsets the text; at scale 1.5
+            // this gives a width of (12 + 6) * 1.5 = 27. An empty proposed width means no limit.
             var checkSize = new Size((int)((_CheckBorderSize + _PaddingBetweenCheckAndText) * _CustomScale), (int)(_CheckBorderSize * _CustomScale));
-            Size textSize = TextRenderer.MeasureText(this.Text, this.Font, new Size(proposedSize.Width - checkSize.Width, 0), TextFormatFlags.WordBreak);
+            Size textSize = TextRenderer.MeasureText(this.Text, this.Font, new Size(proposedSize.Width == 0 ? int.MaxValue : proposedSize.Width - checkSize.Width, 0), TextFormatFlags.WordBreak);
             Size checkBoxClientSize = SizeFromClientSize(textSize);
             // Height is the larger of the box and the wrapped text plus a scaled margin; at scale
             // 1.5 the margin is Floor(7.5) = 7.

@@ -85,8 +85,9 @@ namespace Obrotro.DesktopViewer.PrefUI
             int checkWidth = (int)(A * _CustomScale);
             int checkHeight = (int)(_CheckBorderSize * _CustomScale);
 
-            // If the proposed width is smaller than the check width, this goes negative.
-            int giveDimensionForText = proposedSize.Width - checkWidth;
+            // An empty proposed width means no limit. If a proposed width is smaller than the check
+            // width, this goes negative.
+            int giveDimensionForText = proposedSize.Width == 0 ? int.MaxValue : proposedSize.Width - checkWidth;
             Size flowTextsNeedSize = TextRenderer.MeasureText(Text, Font, new Size(giveDimensionForText, 0), TextFormatFlags.WordBreak);
 
             Size textPreferredSize = SizeFromClientSize(flowTextsNeedSize);

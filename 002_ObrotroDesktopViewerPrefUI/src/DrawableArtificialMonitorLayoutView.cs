@@ -231,11 +231,12 @@ namespace Obrotro.DesktopViewer.PrefUI
 
             dpiSettingsDialogList[monIndex].DpiSet += (sender, e) =>
             {
-                // The entry is found by location and replaced with a new ArtificialMonitor that
-                // keeps its rectangle and takes the dialog's DPI. Areas never overlap, so a
-                // location identifies at most one area.
+                // The entry is found by the location of this dialog's area, which the upper/left
+                // half keeps through a split, and replaced with a new ArtificialMonitor that keeps
+                // its rectangle and takes the dialog's DPI. Areas never overlap, so a location
+                // identifies at most one area.
                 var index = artificialMonitors.FindIndex(mon =>
-                    mon.LayoutRect.Location == splittedArtificialMonitor.LayoutRect.Location);
+                    mon.LayoutRect.Location == artificialMonitor.LayoutRect.Location);
                 var oldMon = artificialMonitors[index];
                 var newMon = new ArtificialMonitor(oldMon.LayoutRect, ((DpiSettingsDialog) sender).DPI);
                 artificialMonitors[index] = newMon;
@@ -273,7 +274,7 @@ namespace Obrotro.DesktopViewer.PrefUI
             var layoutRect = splittedMon.LayoutRect;
 
             // The hovered area is tracked even when splitting is not allowed, because right-click
-            // and the DPI handler use it.
+            // uses it.
             splittedArtificialMonitor = splittedMon;
 
             var fractions = new float[] {0.0f, 0.1f, 0.2f, 0.25f, 0.3f, 0.4f, 0.5f, 0.6f, 0.7f, 0.75f, 0.8f, 0.9f, 1.0f};
@@ -422,7 +423,8 @@ namespace Obrotro.DesktopViewer.PrefUI
             // The label is the divider's position as a percentage. For example, Fraction 0.25
             // gives "25%".
             var text = string.Format("{0}%", Math.Round(splitLine.Key.Fraction * 100));
-            var font = new Font(new FontFamily("Consolas"), 8f * _CustomScale / _InitialCustomScale);
+            using var fontFamily = new FontFamily("Consolas");
+            using var font = new Font(fontFamily, 8f * _CustomScale / _InitialCustomScale);
 
             var textSize = g.MeasureString(text, font);
             var textSpace = 0.005f;
@@ -454,7 +456,7 @@ namespace Obrotro.DesktopViewer.PrefUI
             g.DrawLine(pen, extPoint1, sp1);
             g.DrawLine(pen, sp2, extPoint2);
 
-            var format = new StringFormat();
+            using var format = new StringFormat();
             format.Alignment = StringAlignment.Center;
             format.LineAlignment = StringAlignment.Center;
 

@@ -112,6 +112,7 @@ namespace Obrotro.DesktopViewer.PrefUI
                         TraceModule<MyTraceModuleInstaller>.TraceInformation("PreferencesPage::instantiatedSecurityPolicyEditable : default value for " +
                         "InstantiatedSecurityPolicyEditable not defined");
                     }
+                    rootKey.Close();
                 }
                 return value;
             }

@@ -23,6 +23,10 @@ namespace Obrotro.DesktopViewer.PrefUI
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                background?.Dispose();
+            }
             base.Dispose(disposing);
         }
 

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Obrotro.DesktopViewer.PrefUI;
+using Obrotro.RedirectionManager;
 using Xunit;
 
 namespace PrefUI.Tests
@@ -108,6 +109,49 @@ namespace PrefUI.Tests
                 board.ClickAt(0.5f, 0.75f, Orientation.Vertical);
                 Assert.Equal(new RectangleF(0f, 0.5f, 0.5f, 0.5f), board.Primary);
             }
+        }
+
+        [Fact]
+        public void Dpi_IsSetOnTheAreaOfItsOwnDialog()
+        {
+            TestSupport.OnUiThread(DpiIsSetOnTheAreaOfItsOwnDialog);
+        }
+
+        private static void DpiIsSetOnTheAreaOfItsOwnDialog()
+        {
+            using (var board = new Board())
+            {
+                board.ClickAt(0.5f, 0.5f, Orientation.Horizontal);
+                float lowerDpi = board.ArtificialMonitors[1].DPI;
+                // The mouse rests on the lower area while the upper area's dialog is set.
+                board.ClickAt(0.5f, 0.75f, Orientation.Horizontal, MouseButtons.Middle);
+                var upperDialog = board.Controls.OfType<DpiSettingsDialog>().First();
+                TestSupport.Get<NumericUpDown>(upperDialog, "dpiUpDown").Value = 120;
+
+                Assert.Equal(new RectangleF(0f, 0f, 1f, 0.5f), board.ArtificialMonitors[0].LayoutRect);
+                Assert.Equal(120f, board.ArtificialMonitors[0].DPI);
+                Assert.Equal(lowerDpi, board.ArtificialMonitors[1].DPI);
+            }
+        }
+
+        [Fact]
+        public void OlderLayoutView_PaintsThroughTheCallersGraphics_AndRaisesPaint()
+        {
+            TestSupport.OnUiThread(() =>
+            {
+                using (var view = new ArtificialMonitorLayoutView())
+                using (var bitmap = new Bitmap(100, 80))
+                using (var graphics = Graphics.FromImage(bitmap))
+                {
+                    view.LoadLayout(new[] { new ArtificialMonitor(new RectangleF(0f, 0f, 0.5f, 1f), 96f), new ArtificialMonitor(new RectangleF(0.5f, 0f, 0.5f, 1f), 96f) }, 0, true);
+                    bool painted = false;
+                    view.Paint += (sender, e) => painted = true;
+                    TestSupport.Call(view, "OnPaint", new PaintEventArgs(graphics, new Rectangle(0, 0, 100, 80)));
+
+                    Assert.True(painted);
+                    graphics.Clear(Color.White);
+                }
+            });
         }
 
         [Fact]

@@ -81,13 +81,7 @@ namespace Obrotro.DesktopViewer.PrefUI
             // The order of checks here must match Run so the mode that gets initialized is the
             // mode that gets shown. Run checks the preference dialog before the notification and
             // message.
-            if (_parameters.ShowDeviceNotification || _parameters.ShowMessage)
-            {
-                // For the device notification dialog or the message dialog, only CCM is required
-                // to access the CDF environment. I.e. all the static SE_ methods.
-                InitializeCcm();
-            }
-            else if (_parameters.ShowPreferenceDialog)
+            if (_parameters.ShowPreferenceDialog)
             {
                 InitializeCcm();
                 InitializeController();
@@ -99,9 +93,16 @@ namespace Obrotro.DesktopViewer.PrefUI
                 InitializeController();
                 InitializeDevicesManager();
             }
+            else if (_parameters.ShowDeviceNotification || _parameters.ShowMessage)
+            {
+                // For the device notification dialog or the message dialog, only CCM is required
+                // to access the CDF environment. I.e. all the static SE_ methods.
+                InitializeCcm();
+            }
 
-            // Set even when no mode flag matched. In that case Run does nothing.
-            _initialized = true;
+            // Set only when CCM is initialized, so without it Run shows nothing; no mode flag
+            // leaves it unset too, and Run does nothing.
+            _initialized = _initialized_CCM;
         }
         private void InitializeCcm()
         {
@@ -117,9 +118,8 @@ namespace Obrotro.DesktopViewer.PrefUI
             if (result != CCMResult.CCM_OK)
             {
                 TraceModule<MyTraceModuleInstaller>.TraceError("CCM initialization failed.");
-                // Application.Exit does not stop this constructor: _initialized is still set at
-                // the end of Initialize and later steps run, but _initialized_CCM stays false, so
-                // uninitialize is skipped.
+                // Application.Exit does not stop this constructor: _initialized_CCM stays false,
+                // so no controller is made, Run shows nothing and uninitialize is skipped.
                 Application.Exit();
             }
             else
@@ -130,6 +130,9 @@ namespace Obrotro.DesktopViewer.PrefUI
         }
         private void InitializeController()
         {
+            if (!_initialized_CCM)
+                return;
+
             _callbacks = new InteropCallback();
             _callbacks.RegisterCallback(InteropCallbackFunction.GetGlobalChannelNumber, new InteropCallback.Delegate_for_GetGlobalChannelNumber(this.GetGlobalChannelNumber));
             _callbacks.RegisterCallback(InteropCallbackFunction.CreateChannelComms, new InteropCallback.Delegate_for_CreateChannelComms(this.CreateChannelComms));
@@ -323,15 +326,14 @@ namespace Obrotro.DesktopViewer.PrefUI
                 if (match.Success)
                 {
                     string str = match.Groups["args"].Value;
-                    // Splitting on both ',' and ':' pairs tokens as name, value, so
-                    // {"a":"x","b":"y"} gives values x and y. Only values are kept, in order, and
-                    // a comma or colon inside a value shifts every later pair.
-                    var items = str.Split(new char[] { ',', ':' });
-                    // The i + 1 bound drops a trailing unpaired token.
-                    for (int i = 0; i + 1 < items.Length; i += 2)
+                    // Each name: value pair is read whole, so {"a":"x","b":"y"} gives values x and y,
+                    // and a comma or colon inside a quoted value stays in it. Only values are kept,
+                    // in order; a trailing token without a value is dropped.
+                    const string pairPattern = @"\s*(?<name>""[^""]*""|[^:,]*):\s*(?<value>""[^""]*""|[^,]*),?";
+                    foreach (Match pair in Regex.Matches(str, pairPattern, RegexOptions.Compiled, TimeSpan.FromSeconds(1)))
                     {
-                        string name = items[i].Trim().Trim('"');
-                        string value = items[i + 1].Trim().Trim('"');
+                        string name = pair.Groups["name"].Value.Trim().Trim('"');
+                        string value = pair.Groups["value"].Value.Trim().Trim('"');
                         TraceModule<MyTraceModuleInstaller>.TraceInformation("    name: {0}, value: {1}", name, value);
                         args.Add(value);
                     }
@@ -378,7 +380,9 @@ namespace Obrotro.DesktopViewer.PrefUI
             {
                 while (true)
                 {
-                    string input = Console.ReadLine() ?? string.Empty;
+                    string input = Console.ReadLine();
+                    if (input == null)
+                        break;
                     TraceModule<MyTraceModuleInstaller>.TraceInformation("Parsing device information: {0}", input);
 
                     // Each stdin line must hold one object with id, name and ischecked in that
@@ -409,9 +413,7 @@ namespace Obrotro.DesktopViewer.PrefUI
                         DeviceList.Add(item);
                     }
 
-                    // The loop ends only on a line ending in "]". If the parent closes stdin
-                    // first, ReadLine yields null, mapped to empty, and the loop spins forever on
-                    // empty lines.
+                    // The loop ends on a line ending in "]", or when the parent closes stdin.
                     if (input.EndsWith("]", StringComparison.Ordinal))
                         break;
                 }

@@ -5,7 +5,6 @@ using Obrotro.RedirectionManager;
 
 using Obrotro.Diagnostics;
 using Obrotro.Diagnostics.Tracing;
-using MyTraceModule = Obrotro.DesktopViewer.PrefUI.Log;
 
 using System.Resources;
 

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Obrotro.RedirectionManager;
 using Obrotro.Diagnostics;
 using Obrotro.Diagnostics.Tracing;
-using MyTraceModule = Obrotro.DesktopViewer.PrefUI.Log;
 
 namespace Obrotro.DesktopViewer.PrefUI
 {

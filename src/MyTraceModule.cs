@@ -19,12 +19,12 @@ namespace Obrotro.DesktopViewer.PrefUI
     /// Defines the trace module with name "IcaClient_DesktopViewer_PrefUI_Lib" to
     /// UUID 596EDEC0-5BD7-474D-877A-D3FCA751399C.
     /// </summary>
-    internal sealed class Log : Obrotro.Diagnostics.Tracing.TraceModule<MyTraceModuleInstaller> {
+    internal sealed class MyTraceModule : Obrotro.Diagnostics.Tracing.TraceModule<MyTraceModuleInstaller> {
             
         /// <summary>
-        /// Initializes a new instance of the Log.
+        /// Initializes a new instance of the MyTraceModule.
         /// </summary>
-        public Log() {
+        public MyTraceModule() {
         }
     }
 }

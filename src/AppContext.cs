@@ -13,7 +13,6 @@ using Obrotro.DesktopViewer.PrefUI.Native;
 using Obrotro.Diagnostics.Tracing;
 using Obrotro.RedirectionManager;
 using Obrotro.RedirectionManager.COM;
-using WindowWrapper = Obrotro.DesktopViewer.PrefUI.Win32WindowHandle;
 
 
 namespace Obrotro.DesktopViewer.PrefUI
@@ -349,7 +348,7 @@ namespace Obrotro.DesktopViewer.PrefUI
                 return;
             }
 
-            WindowWrapper window = new WindowWrapper((IntPtr)mainHWND);
+            Win32WindowHandle window = new Win32WindowHandle((IntPtr)mainHWND);
 
             string message = MessageBoxHelper.GetText((MessageBoxType)_parameters.MessageId, args.ToArray());
             string caption = MessageBoxHelper.GetCaption((MessageBoxType)_parameters.MessageId);

@@ -247,10 +247,10 @@ namespace Obrotro.DesktopViewer.PrefUI
             menu.HandleCreated += (sender, e) =>
             {
                 TraceModule<MyTraceModuleInstaller>.TraceInformation("Handle created for the menu.");
-                IntPtr HWND_hParent = new IntPtr(_parameters.ParentId);
+                IntPtr hwndParent = new IntPtr(_parameters.ParentId);
                 // The menu is reparented to the caller's window once its handle exists. The custom
                 // scaling runs after reparenting so it applies in the parent's context.
-                NativeMethods.SetParent(menu.Handle, HWND_hParent);
+                NativeMethods.SetParent(menu.Handle, hwndParent);
                 menu.PerformCustomScale();
             };
             menu.Closed += (sender, e) =>
@@ -282,12 +282,12 @@ namespace Obrotro.DesktopViewer.PrefUI
             PreferencesDialog dlg = new PreferencesDialog();
             dlg.Initialize(_parameters.SessionId, _parameters.SessionName, _controller);
 
-            IntPtr HWND_hParent = new IntPtr(_parameters.ParentId);
+            IntPtr hwndParent = new IntPtr(_parameters.ParentId);
 
             // The dialog is placed from the parent window's screen rectangle. The return value of
             // GetWindowRect is not checked.
             RECT rcParent;
-            NativeMethods.GetWindowRect(HWND_hParent, out rcParent);
+            NativeMethods.GetWindowRect(hwndParent, out rcParent);
             dlg.CtxShowDialog(rcParent.Left, rcParent.Top, rcParent.Right, rcParent.Bottom);
         }
         void ShowDeviceNotification()
@@ -324,12 +324,12 @@ namespace Obrotro.DesktopViewer.PrefUI
                 Match match = Regex.Match(input, pattern, RegexOptions.Compiled, TimeSpan.FromSeconds(1));
                 if (match.Success)
                 {
-                    string str = match.Groups["args"].Value;
+                    string argsText = match.Groups["args"].Value;
                     // Each name: value pair is read whole, so {"a":"x","b":"y"} gives values x and y,
                     // and a comma or colon inside a quoted value stays in it. Only values are kept,
                     // in order; a trailing token without a value is dropped.
                     const string pairPattern = @"\s*(?<name>""[^""]*""|[^:,]*):\s*(?<value>""[^""]*""|[^,]*),?";
-                    foreach (Match pair in Regex.Matches(str, pairPattern, RegexOptions.Compiled, TimeSpan.FromSeconds(1)))
+                    foreach (Match pair in Regex.Matches(argsText, pairPattern, RegexOptions.Compiled, TimeSpan.FromSeconds(1)))
                     {
                         string name = pair.Groups["name"].Value.Trim().Trim('"');
                         string value = pair.Groups["value"].Value.Trim().Trim('"');
@@ -354,11 +354,11 @@ namespace Obrotro.DesktopViewer.PrefUI
             string caption = MessageBoxHelper.GetCaption((MessageBoxType)_parameters.MessageId);
             MessageBoxButtons buttons = MessageBoxHelper.GetButtons((MessageBoxType)_parameters.MessageId);
 
-            DialogResult result2 = MessageBox.Show(window, message, caption, buttons);
+            DialogResult pressed = MessageBox.Show(window, message, caption, buttons);
 
             // The exit code is the DialogResult number, which is how the parent learns which
             // button was pressed.
-            Environment.Exit((int)result2);
+            Environment.Exit((int)pressed);
         }
         void OnDeviceNotificationClicked(IntPtr handle, bool clicked)
         {
@@ -395,15 +395,15 @@ namespace Obrotro.DesktopViewer.PrefUI
                         item.Name = match.Groups["name"].Value;
                         TraceModule<MyTraceModuleInstaller>.TraceInformation("    Parsed Name={0}", item.Name);
 
-                        string target = match.Groups["id"].Value;
-                        if (!int.TryParse(target, out int id))
+                        string idText = match.Groups["id"].Value;
+                        if (!int.TryParse(idText, out int id))
                             continue;
 
                         item.Id = id;
                         TraceModule<MyTraceModuleInstaller>.TraceInformation("    Parsed Id={0}", item.Id);
 
-                        string target2 = match.Groups["ischecked"].Value;
-                        if (!bool.TryParse(target2, out bool ischecked))
+                        string isCheckedText = match.Groups["ischecked"].Value;
+                        if (!bool.TryParse(isCheckedText, out bool ischecked))
                             continue;
 
                         item.IsChecked = ischecked;

@@ -215,10 +215,10 @@ namespace Obrotro.DesktopViewer.PrefUI
 
             // Rounding to three places makes the shared edge of two neighbours, such as 0.4999999
             // and 0.5, produce equal keys.
-            float left = (float)Math.Round((double)rect.Left, 3, MidpointRounding.AwayFromZero);
-            float top = (float)Math.Round((double)rect.Top, 3, MidpointRounding.AwayFromZero);
-            float right = (float)Math.Round((double)rect.Right, 3, MidpointRounding.AwayFromZero);
-            float bottom = (float)Math.Round((double)rect.Bottom, 3, MidpointRounding.AwayFromZero);
+            float left = (float)Math.Round(rect.Left, 3, MidpointRounding.AwayFromZero);
+            float top = (float)Math.Round(rect.Top, 3, MidpointRounding.AwayFromZero);
+            float right = (float)Math.Round(rect.Right, 3, MidpointRounding.AwayFromZero);
+            float bottom = (float)Math.Round(rect.Bottom, 3, MidpointRounding.AwayFromZero);
 
             // Edges at 0 or 1 lie on the screen border and are not split lines.
             if (top != 0.0f)
@@ -291,10 +291,10 @@ namespace Obrotro.DesktopViewer.PrefUI
         /// </summary>
         protected Rectangle denormalize(RectangleF rectF)
         {
-            int x = (int)Math.Floor((double)(rectF.X * Width));
-            int y = (int)Math.Floor((double)(rectF.Y * Height));
-            int width = (int)Math.Ceiling((double)(rectF.Width * Width));
-            int height = (int)Math.Ceiling((double)(rectF.Height * Height));
+            int x = (int)Math.Floor(rectF.X * Width);
+            int y = (int)Math.Floor(rectF.Y * Height);
+            int width = (int)Math.Ceiling(rectF.Width * Width);
+            int height = (int)Math.Ceiling(rectF.Height * Height);
             return new Rectangle(x, y, width, height);
         }
 
@@ -303,8 +303,8 @@ namespace Obrotro.DesktopViewer.PrefUI
         /// </summary>
         protected Point denormalize(PointF pointF)
         {
-            int x = (int)Math.Round((double)(pointF.X * Width), MidpointRounding.AwayFromZero);
-            int y = (int)Math.Round((double)(pointF.Y * Height), MidpointRounding.AwayFromZero);
+            int x = (int)Math.Round(pointF.X * Width, MidpointRounding.AwayFromZero);
+            int y = (int)Math.Round(pointF.Y * Height, MidpointRounding.AwayFromZero);
             return new Point(x, y);
         }
 

@@ -167,7 +167,7 @@ namespace Obrotro.DesktopViewer.PrefUI
                 if (!SystemInformation.HighContrast)
                 {
                     //draw a flat background color first
-                    RectangleF ellipseRect = new RectangleF(-20, -10, (float)(mainTablePanel.Width + 40), (float)(mainTablePanel.Height + 20));
+                    RectangleF ellipseRect = new RectangleF(-20, -10, mainTablePanel.Width + 40, mainTablePanel.Height + 20);
 
                     // The gradient is rendered once per panel size and cached. If allocation
                     // fails, the previous bitmap is drawn even at the wrong size; with none, the

@@ -12,7 +12,6 @@ using System.IO;
 using System.Globalization;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
-using System.Collections.Generic;
 using System.Web.Script.Serialization;
 using Obrotro.RedirectionManager;
 

@@ -140,10 +140,10 @@ namespace Obrotro.DesktopViewer.PrefUI
             // This is the point that the split line will stop at once it reaches the rectangle while travelling in the direction P1 -> P2.
             PointF linePt = splitLine.Key.Orientation == Orientation.Horizontal ? new PointF(labelRect.X, pt.Y): new PointF(pt.X, labelRect.Y);
             // This is the point that the split line will start from after it has cleared the rectangle.
-            PointF link2 = splitLine.Key.Orientation == Orientation.Horizontal ? new PointF(labelRect.Right, p2.Y) : new PointF(p2.X, labelRect.Bottom);
+            PointF linePt2 = splitLine.Key.Orientation == Orientation.Horizontal ? new PointF(labelRect.Right, p2.Y) : new PointF(p2.X, labelRect.Bottom);
 
             g.DrawLine(pen, denormalize(pt), denormalize(linePt));
-            g.DrawLine(pen, denormalize(link2), denormalize(p2));
+            g.DrawLine(pen, denormalize(linePt2), denormalize(p2));
 
             using StringFormat format = new StringFormat();
             format.Alignment = StringAlignment.Center;
@@ -231,9 +231,9 @@ namespace Obrotro.DesktopViewer.PrefUI
                 }
                 else
                 {
-                    HashSet<SplitLine> splitLines1 = new HashSet<SplitLine>();
-                    splitLines1.Add(new SplitLine(new PointF(left, top), new PointF(right, top)));
-                    splitLines.Add(topSplitLineKey, splitLines1);
+                    HashSet<SplitLine> newSplitLines = new HashSet<SplitLine>();
+                    newSplitLines.Add(new SplitLine(new PointF(left, top), new PointF(right, top)));
+                    splitLines.Add(topSplitLineKey, newSplitLines);
                 }
             }
             if (left != 0.0f)
@@ -246,9 +246,9 @@ namespace Obrotro.DesktopViewer.PrefUI
                 }
                 else
                 {
-                    HashSet<SplitLine> splitLines1 = new HashSet<SplitLine>();
-                    splitLines1.Add(new SplitLine(new PointF(left, top), new PointF(left, bottom)));
-                    splitLines.Add(leftSplitLineKey, splitLines1);
+                    HashSet<SplitLine> newSplitLines = new HashSet<SplitLine>();
+                    newSplitLines.Add(new SplitLine(new PointF(left, top), new PointF(left, bottom)));
+                    splitLines.Add(leftSplitLineKey, newSplitLines);
                 }
             }
             if (bottom != 1.0f)
@@ -261,9 +261,9 @@ namespace Obrotro.DesktopViewer.PrefUI
                 }
                 else
                 {
-                    HashSet<SplitLine> splitLines1 = new HashSet<SplitLine>();
-                    splitLines1.Add(new SplitLine(new PointF(left, bottom), new PointF(right, bottom)));
-                    splitLines.Add(bottomSplitLineKey, splitLines1);
+                    HashSet<SplitLine> newSplitLines = new HashSet<SplitLine>();
+                    newSplitLines.Add(new SplitLine(new PointF(left, bottom), new PointF(right, bottom)));
+                    splitLines.Add(bottomSplitLineKey, newSplitLines);
                 }
             }
             if (right != 1.0f)
@@ -276,9 +276,9 @@ namespace Obrotro.DesktopViewer.PrefUI
                 }
                 else
                 {
-                    HashSet<SplitLine> splitLines1 = new HashSet<SplitLine>();
-                    splitLines1.Add(new SplitLine(new PointF(right, top), new PointF(right, bottom)));
-                    splitLines.Add(rightSplitLineKey, splitLines1);
+                    HashSet<SplitLine> newSplitLines = new HashSet<SplitLine>();
+                    newSplitLines.Add(new SplitLine(new PointF(right, top), new PointF(right, bottom)));
+                    splitLines.Add(rightSplitLineKey, newSplitLines);
                 }
             }
 

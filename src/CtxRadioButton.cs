@@ -81,8 +81,8 @@ namespace Obrotro.DesktopViewer.PrefUI
             // PerformCustomScale is replaced by the window's DPI.
             _CustomScale = NativeMethods.GetDpiForWindow(Handle) / 96.0f;
 
-            const int A = 18;
-            int checkWidth = (int)(A * _CustomScale);
+            const int checkAreaWidth = 18;
+            int checkWidth = (int)(checkAreaWidth * _CustomScale);
             int checkHeight = (int)(_CheckBorderSize * _CustomScale);
 
             // An empty proposed width means no limit. If a proposed width is smaller than the check

@@ -340,10 +340,10 @@ namespace Obrotro.DesktopViewer.PrefUI
 
         private bool ChangePrimaryMonitor()
         {
-            var mon = artificialMonitors.IndexOf(splittedArtificialMonitor);
+            var monIndex = artificialMonitors.IndexOf(splittedArtificialMonitor);
             // -1 means the hovered area is no longer in the list, for example after its entry was
             // replaced.
-            if (mon == -1)
+            if (monIndex == -1)
             {
                 TraceModule<MyTraceModuleInstaller>.TraceInformation(
                     "Splitted artificial monitor not found.  Primary monitor not changed.");
@@ -352,12 +352,12 @@ namespace Obrotro.DesktopViewer.PrefUI
 
             // The result is false when the index is unchanged, so the caller raises no layout
             // event.
-            var changed = mon != primaryMonitor;
+            var changed = monIndex != primaryMonitor;
             if (changed)
             {
                 TraceModule<MyTraceModuleInstaller>.TraceInformation("Changing primary monitor: [old: {0}, new: {1}]",
-                    primaryMonitor, mon);
-                primaryMonitor = mon;
+                    primaryMonitor, monIndex);
+                primaryMonitor = monIndex;
                 ChangePrimaryMonitorLabel();
             }
             else

@@ -68,8 +68,7 @@ namespace Obrotro.DesktopViewer.PrefUI
         {
             CdfLogger.TraceEntryExitLog("ArtificialMonitorLayoutView::OnPaint : Entry");
 
-            var graphics = e.Graphics;
-            drawLayout(graphics);
+            drawLayout(e.Graphics);
             base.OnPaint(e);
 
             CdfLogger.TraceEntryExitLog("ArtificialMonitorLayoutView::OnPaint : Exit");

@@ -603,10 +603,8 @@ namespace Obrotro.DesktopViewer.PrefUI
         private void ChangePrimaryMonitorLabel()
         {
             var rect = Denormalize(artificialMonitors[primaryMonitor].LayoutRect);
-            var x = rect.X;
-            var y = rect.Y;
             label_primaryMonitor.Location =
-                new Point(x + _PrimaryMonitorLabel_LocationOffset.X, y + _PrimaryMonitorLabel_LocationOffset.Y);
+                new Point(rect.X + _PrimaryMonitorLabel_LocationOffset.X, rect.Y + _PrimaryMonitorLabel_LocationOffset.Y);
         }
 
         /// <summary>

@@ -132,13 +132,12 @@ namespace Obrotro.Backend.CIS
         public string InitiateUpload(string filePath)
         {
             var requestHeaders = new Dictionary<string, object>();
-            Dictionary<string, object> response = new Dictionary<string, object>();
             var fileInfo = new FileInfo(filePath);
             var totalSizeInBytes = fileInfo.Length;
 
             // The ticket request carries the full file size so the service can size the upload
             // before any chunk arrives.
-            response = uploadOperation2.SendAndReceive(siteBaseUrl + "/bundle/?size=" + totalSizeInBytes, GetProductKey(), requestHeaders);
+            Dictionary<string, object> response = uploadOperation2.SendAndReceive(siteBaseUrl + "/bundle/?size=" + totalSizeInBytes, GetProductKey(), requestHeaders);
 
             // An empty string means no upload ticket was granted, and UploadPackage treats that as
             // failure.
